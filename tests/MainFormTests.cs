@@ -30,6 +30,8 @@ namespace CymeFen.Tests
 
         string DemoLine => "Demo application stand-in started in " + this.DemoBin;
 
+        static Stream DemoPackage => typeof(MainForm).Assembly.GetManifestResourceStream("CymeFen.QsfAsExe.zip");
+
         void StartExtracting(MainForm form)
         {
             form.Find<TextBox>("textBox1").Text = this.folder;
@@ -97,7 +99,7 @@ namespace CymeFen.Tests
                 form.Close();
             });
             Assert.Contains("Extracting: README.txt", labels);
-            using (var zip = ZipFile.Read(typeof(MainForm).Assembly.GetManifestResourceStream("CymeFen.QsfAsExe.zip")))
+            using (var zip = ZipFile.Read(DemoPackage))
             {
                 foreach (var entry in zip)
                 {
@@ -175,7 +177,7 @@ namespace CymeFen.Tests
                 form.Close();
             });
 
-            using (var zip = ZipFile.Read(typeof(MainForm).Assembly.GetManifestResourceStream("CymeFen.QsfAsExe.zip")))
+            using (var zip = ZipFile.Read(DemoPackage))
             {
                 zip.ExtractAll(Path.Combine(this.folder, DemosFolder));
             }
