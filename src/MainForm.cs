@@ -102,7 +102,10 @@ namespace CymeFen
             if (MessageBox.Show("Are you sure you want to cancel the extracting process", "Cancel extracting?", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 this.worker.CancelAsync();
-                this.DeleteExtractedFilesAndFolders();
+                lock (this.extractedFiles)
+                {
+                    this.DeleteExtractedFilesAndFolders();
+                }
                 this.Close();
             }
             this.pauseWork = false;
@@ -140,9 +143,13 @@ namespace CymeFen
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Cancelled runs, including extraction errors, return to the folder selection
-            // controls.
-            if (e.Cancelled)
+            // Cancelled and failed runs, including extraction errors, return to the folder
+            // selection controls.
+            if (e.Error != null)
+            {
+                MessageBox.Show("Extracting failed." + Environment.NewLine + Environment.NewLine + "Error details: " + e.Error.Message, "Error occurred");
+            }
+            if (e.Cancelled || e.Error != null)
             {
                 this.HideProgress();
             }
@@ -170,17 +177,22 @@ namespace CymeFen
 
                     try
                     {
-                        if (this.worker.CancellationPending)
+                        // Cancel cleanup takes the same lock, so it waits for the entry being
+                        // extracted and finds it recorded, and no entry starts after it.
+                        lock (this.extractedFiles)
                         {
-                            e.Cancel = true;
-                            return;
+                            if (this.worker.CancellationPending)
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
+
+                            // Overwriting lets a repeat extraction into the same folder replace
+                            // existing files.
+                            zip1[i].Extract(unpackDirectory, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
+
+                            this.SaveForDeletion(zip1[i].FileName, unpackDirectory);
                         }
-
-                        // Overwriting lets a repeat extraction into the same folder replace
-                        // existing files.
-                        zip1[i].Extract(unpackDirectory, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
-
-                        this.SaveForDeletion(zip1[i].FileName, unpackDirectory);
 
                         // With 50 entries: i=0 gives 0, i=24 gives 48, and i=49 gives 100. Earlier
                         // entries stay below 100 because i < Count-1.
