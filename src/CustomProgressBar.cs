@@ -36,20 +36,20 @@ namespace CymeFen
             {
                 // The fill width follows Value/Maximum. For example, Value 50 of 100 over an inner
                 // width of 408 gives 204 px.
-                Rectangle rectangeleFill = new Rectangle(rectangle.X, rectangle.Y, (int)Math.Round(((float)Value / Maximum) * rectangle.Width), rectangle.Height);
-                ProgressBarRenderer.DrawHorizontalChunks(graphics, rectangeleFill);
+                Rectangle fillRectangle = new Rectangle(rectangle.X, rectangle.Y, (int)Math.Round(((float)Value / Maximum) * rectangle.Width), rectangle.Height);
+                ProgressBarRenderer.DrawHorizontalChunks(graphics, fillRectangle);
             }
 
             // Percentage mode draws the number plus "%", for example "37%".
             string text = DisplayStyle == ProgressBarDisplayText.Percentage ? Value.ToString() + '%' : CustomText;
 
-            using (Font fontF = new Font(FontFamily.GenericSerif, 10F))
+            using (Font font = new Font(FontFamily.GenericSerif, 10F))
             {
-                SizeF customTextSize = graphics.MeasureString(text, fontF);
+                SizeF textSize = graphics.MeasureString(text, font);
 
-                Point location = new Point(Convert.ToInt32((this.Width / 2) - customTextSize.Width / 2), Convert.ToInt32(this.Height / 2 - customTextSize.Height / 2));
+                Point location = new Point(Convert.ToInt32((this.Width / 2) - textSize.Width / 2), Convert.ToInt32(this.Height / 2 - textSize.Height / 2));
 
-                graphics.DrawString(text, fontF, Brushes.Black, location);
+                graphics.DrawString(text, font, Brushes.Black, location);
             }
         }
     }
